@@ -2,6 +2,10 @@ using System;
 using System.Web;
 using System.Web.Security;
 using System.Web.SessionState;
+using System.Web.Http;
+using System.Web.Mvc;
+using System.Web.Routing;
+using bootStrapExample;
 
 namespace BootstrapExample
 {
@@ -12,7 +16,9 @@ namespace BootstrapExample
         /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
-
+            GlobalConfiguration.Configure(WebApiConfig.Register);
+            FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
+            RouteTable.Routes.MapRoute("Default", "{controller}/{action}/{id}", new { controller = "Home", action = "Index", id = UrlParameter.Optional });
         }
     }
 }

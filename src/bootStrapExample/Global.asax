@@ -1,0 +1,1 @@
+<%@ Application Inherits="BootstrapExample.Global" Language="C#" %>
