@@ -25,7 +25,7 @@ namespace bootStrapExample.Controllers
                 return View(g.Universities.ToList());
             }
             else
-            { return RedirectToAction("Home", "Main"); }
+            { return RedirectToAction("Main", "Home"); }
         }
         public ActionResult UserDetails()
         {
@@ -36,7 +36,7 @@ namespace bootStrapExample.Controllers
                 return View(g.Students.ToList());
             }
             else
-            { return RedirectToAction("Home", "Main"); }
+            { return RedirectToAction("Main", "Home"); }
         }
         public ActionResult Messages()
         { return View(); }
@@ -54,7 +54,7 @@ namespace bootStrapExample.Controllers
 
             }
             else
-            { return RedirectToAction("Home", "Main"); }
+            { return RedirectToAction("Main", "Home"); }
 
         }
 
@@ -72,7 +72,7 @@ namespace bootStrapExample.Controllers
 
             }
             else
-            { return RedirectToAction("Home", "Main"); }
+            { return RedirectToAction("Main", "Home"); }
 
         }
         public ActionResult AdminUnivDetail(int id)
@@ -85,7 +85,7 @@ namespace bootStrapExample.Controllers
 
             }
             else
-            { return RedirectToAction("Home", "Main"); }
+            { return RedirectToAction("Main", "Home"); }
 
         }
     }
