@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using static bootStrapExample.Tests.Site;
 
 namespace bootStrapExample.Tests
@@ -11,6 +12,14 @@ namespace bootStrapExample.Tests
             Assert.Equal("/Admin/AdminPage", response.RequestMessage.RequestUri.AbsolutePath);
             Assert.Contains("href=\"/Admin/RegiteredUniversities\"", await response.Content.ReadAsStringAsync());
             return client;
+        }
+
+        // Posts the form with this action, and its anti-forgery token, that the page at path shows.
+        private static async Task<string> PostForm(HttpClient client, string path, string action)
+        {
+            var page = await client.GetStringAsync(path);
+            var token = Regex.Match(page, $"action=\"/{action}\" method=\"post\"><input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            return await Post(client, action, ("__RequestVerificationToken", token)).Text();
         }
 
         [Fact]
@@ -29,8 +38,9 @@ namespace bootStrapExample.Tests
         {
             var client = await Admin();
             var id = (int)Query("INSERT INTO \"Universities\" (\"Name\", \"Province\", \"Degree\", \"Merit1\", \"Merit2\") VALUES ($1, 'Sindh', 'Medicine', 80, 80) RETURNING \"Id\"", "Closing College");
+            await client.GetAsync("Admin/Delete/" + id);
             Assert.Contains("Closing College", await client.GetStringAsync("Admin/RegiteredUniversities"));
-            Assert.DoesNotContain("Closing College", await client.GetStringAsync("Admin/Delete/" + id));
+            Assert.DoesNotContain("Closing College", await PostForm(client, "Admin/RegiteredUniversities", "Admin/Delete/" + id));
         }
 
         [Fact]
@@ -40,7 +50,9 @@ namespace bootStrapExample.Tests
             var client = await Admin();
             Assert.Contains(username, await client.GetStringAsync("Admin/UserDetails"));
             var id = (int)Query("SELECT \"Id\" FROM \"Students\" WHERE \"Username\" = $1", username);
-            Assert.DoesNotContain(username, await client.GetStringAsync("Admin/DeleteUser/" + id));
+            await client.GetAsync("Admin/DeleteUser/" + id);
+            Assert.Contains(username, await client.GetStringAsync("Admin/UserDetails"));
+            Assert.DoesNotContain(username, await PostForm(client, "Admin/UserDetails", "Admin/DeleteUser/" + id));
         }
 
         [Fact]
@@ -48,6 +60,12 @@ namespace bootStrapExample.Tests
         {
             var (client, _) = await Student();
             var response = await client.GetAsync("Admin/UserDetails");
+            Assert.Equal("/Home/Main", response.RequestMessage.RequestUri.AbsolutePath);
+            var named = Visitor();
+            var name = "named" + Guid.NewGuid().ToString("N");
+            await Post(named, "Home/SignUp", ("FullName", "admin"), ("Username", name), ("Password", "secret"));
+            await Post(named, "Home/Login", ("Email", name), ("Password", "secret"));
+            response = await named.GetAsync("Admin/UserDetails");
             Assert.Equal("/Home/Main", response.RequestMessage.RequestUri.AbsolutePath);
         }
 

@@ -20,6 +20,7 @@ namespace bootStrapExample.Tests
             Assert.Equal("true", await Visitor().GetStringAsync("Home/CheckUsername?Username=" + username));
             Assert.Equal("false", await Visitor().GetStringAsync("Home/CheckUsername?Username=unknown" + username));
             Assert.Equal(DateTime.Today.ToString("dd/MM/yyyy"), Query("SELECT \"SignUpDate\" FROM \"Students\" WHERE \"Username\" = $1", username));
+            Assert.NotEqual("secret", Query("SELECT \"Password\" FROM \"Students\" WHERE \"Username\" = $1", username));
         }
 
         [Fact]
@@ -98,6 +99,8 @@ namespace bootStrapExample.Tests
             var page = await client.GetStringAsync("Home/Message");
             Assert.Contains("Yes, there is", page);
             Assert.DoesNotContain("When do classes start?", page);
+            await Post(Visitor(), "Home/SendIt", ("uniName", "Karachi University"), ("Message", "Signed out " + username));
+            Assert.Null(Query("SELECT \"Id\" FROM \"Inboxes\" WHERE \"Message\" = $1", "Signed out " + username));
         }
 
         [Fact]

@@ -41,6 +41,7 @@ namespace bootStrapExample.Controllers
         public ActionResult Messages()
         { return View(); }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             string sessionValue = (string)Session["uname"];
@@ -59,6 +60,7 @@ namespace bootStrapExample.Controllers
         }
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteUser(int id)
         {
             string sessionValue = (string)Session["uname"];

@@ -1,7 +1,9 @@
 using bootStrapExample.Models;
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 
 namespace bootStrapExample.Controllers
@@ -43,17 +45,17 @@ namespace bootStrapExample.Controllers
         public ActionResult Login()
         {
             ViewBag.error = "";
-            string username = Request["Email"];
-            string password = Request["Password"];
+            string username = Request["Email"] ?? "";
+            string password = Request["Password"] ?? "";
             Guide2StudentEntities3 guide2StudentEntities3 = new Guide2StudentEntities3();
             ViewBag.dept = guide2StudentEntities3.Universities.ToList().Select(x => x.Degree).Distinct();
             Student user = guide2StudentEntities3.Students.FirstOrDefault(x => x.Username.Equals(username));
-            if (username.Equals("admin@gmail") && password.Equals("admin"))
+            if (username.Equals(ConfigurationManager.AppSettings["AdminUsername"]) && password.Equals(ConfigurationManager.AppSettings["AdminPassword"]))
             {
                 Session["uname"] = "admin";
                 return RedirectToAction("AdminPage", "Admin");
             }
-            else if (user != null && user.Username.Equals(username) && user.Password.Equals(password))
+            else if (user != null && user.Username.Equals(username) && Crypto.VerifyHashedPassword(user.Password, password))
             {
                 Session["uname"] = user.FullName;
                 return View("Index");
@@ -76,8 +78,14 @@ namespace bootStrapExample.Controllers
             ViewBag.dept = guide2StudentEntities3.Universities.ToList().Select(x => x.Degree).Distinct();
             if (Session["uname"] == null)
             {
+                if (std.FullName == "admin")
+                {
+                    ViewBag.error = "This full name cannot be used";
+                    return View("SignUpPage");
+                }
                 DateTime today = DateTime.Today;
                 std.SignUpDate = today.ToString("dd/MM/yyyy");
+                std.Password = Crypto.HashPassword(std.Password);
                 guide2StudentEntities3.Students.Add(std);
                 guide2StudentEntities3.SaveChanges();
                 return View("Main");
@@ -233,14 +241,18 @@ namespace bootStrapExample.Controllers
             ViewBag.dept = guide2StudentEntities3.Universities.ToList().Select(x => x.Degree).Distinct();
             var to = Request["uniName"];
             String username = (String)Session["uname"];
-            var message = Request["Message"];
-            Inbox inbox = new Inbox();
-            inbox.Sender = username;
-            inbox.Receiver = to;
-            inbox.Message = message;
-            guide2StudentEntities3.Inboxes.Add(inbox);
-            guide2StudentEntities3.SaveChanges();
-            return View("Index");
+            if (Session["uname"] != null && username != "admin")
+            {
+                var message = Request["Message"];
+                Inbox inbox = new Inbox();
+                inbox.Sender = username;
+                inbox.Receiver = to;
+                inbox.Message = message;
+                guide2StudentEntities3.Inboxes.Add(inbox);
+                guide2StudentEntities3.SaveChanges();
+                return View("Index");
+            }
+            return View("Main");
         }
 
         public ActionResult SendMessage(int id)
