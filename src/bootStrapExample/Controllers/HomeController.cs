@@ -158,8 +158,8 @@ namespace bootStrapExample.Controllers
                 {
                     return View(guide2StudentEntities3.Universities.ToList());
                 }
-                var student = guide2StudentEntities3.Universities.ToList().Where(x => x.Province.Contains(Province));
-                return View(student);
+                var universities = guide2StudentEntities3.Universities.ToList().Where(x => x.Province.Contains(Province));
+                return View(universities);
             }
             return View("Main");
         }
@@ -197,8 +197,8 @@ namespace bootStrapExample.Controllers
             String uname = (String)Session["uname"];
             if (Session["uname"] != null && uname != "admin")
             {
-                var student = guide2StudentEntities3.Universities.ToList().Where(x => x.Degree.Contains(Degree));
-                return View(student);
+                var universities = guide2StudentEntities3.Universities.ToList().Where(x => x.Degree.Contains(Degree));
+                return View(universities);
             }
             return View("Main");
         }
@@ -266,8 +266,8 @@ namespace bootStrapExample.Controllers
         {
             var Username = Request["Username"];
             Guide2StudentEntities3 guide2StudentEntities3 = new Guide2StudentEntities3();
-            var valid = guide2StudentEntities3.Students.Where(x => x.Username.Equals(Username)).SingleOrDefault();
-            if (valid == null)
+            var student = guide2StudentEntities3.Students.Where(x => x.Username.Equals(Username)).SingleOrDefault();
+            if (student == null)
             {
                 return Json(false, JsonRequestBehavior.AllowGet);
             }
