@@ -83,8 +83,7 @@ namespace bootStrapExample.Controllers
                     ViewBag.error = "This full name cannot be used";
                     return View("SignUpPage");
                 }
-                DateTime today = DateTime.Today;
-                std.SignUpDate = today.ToString("dd/MM/yyyy");
+                std.SignUpDate = DateTime.Today.ToString("dd/MM/yyyy");
                 std.Password = Crypto.HashPassword(std.Password);
                 guide2StudentEntities3.Students.Add(std);
                 guide2StudentEntities3.SaveChanges();
@@ -208,12 +207,11 @@ namespace bootStrapExample.Controllers
             Guide2StudentEntities3 guide2StudentEntities3 = new Guide2StudentEntities3();
             ViewBag.dept = guide2StudentEntities3.Universities.ToList().Select(x => x.Degree).Distinct();
             University univ = guide2StudentEntities3.Universities.First(x => x.Id == id);
-            String uniName = univ.Name;
             String username = (String)Session["uname"];
             if (Session["uname"] != null && username != "admin")
             {
                 Apply apply = new Apply();
-                apply.UniversityName = uniName;
+                apply.UniversityName = univ.Name;
                 apply.Username = username;
                 guide2StudentEntities3.Applies.Add(apply);
                 guide2StudentEntities3.SaveChanges();
